@@ -23,6 +23,11 @@ public class MudPdfViewer : ComponentBase
     public MudPdfLocalizedStrings LocalizedStrings { get; set; } = new();
 
     private Syvezo.BlazorPdf.Pdf.PdfMetadata? _metadata;
+    private string? _source;
+
+    // Encoded once per parameter set, so opening and closing the card does not encode the PDF again.
+    protected override void OnParametersSet() =>
+        _source = Pdf is null ? null : "data:application/pdf;base64," + Convert.ToBase64String(Pdf);
 
     private void ShowMetadata() => _metadata = Pdf is null ? null : Syvezo.BlazorPdf.Pdf.PdfMetadata.FromBytes(Pdf);
 
@@ -44,10 +49,10 @@ public class MudPdfViewer : ComponentBase
         builder.AddComponentParameter(4, "Color", ColorConfig.IconColor);
         builder.AddComponentParameter(5, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ShowMetadata));
         builder.CloseComponent();
-        if (Pdf is not null)
+        if (_source is not null)
         {
             builder.OpenElement(6, "iframe");
-            builder.AddAttribute(7, "src", "data:application/pdf;base64," + Convert.ToBase64String(Pdf));
+            builder.AddAttribute(7, "src", _source);
             builder.AddAttribute(8, "style", "display: block; width: 100%; height: 80vh; border: 0");
             builder.CloseElement();
         }
